@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
+
+public class End : MonoBehaviour
+{
+    private bool moveToEnd;
+    public float speed = 10f;
+    private bool playA = false;
+    public Vector3 endPos;
+    public Transform Camera;
+
+    public AudioClip impact;
+    private AudioSource audioSource;
+
+    private void Awake()
+    {
+        audioSource = GetComponent<AudioSource>();
+    }
+
+    public void OnStart(InputAction.CallbackContext ctx)
+    {
+        // Ignored until Start1's intro camera move has finished.
+        if(ctx.performed && Start1.allowGI == true)
+        {
+            
+            moveToEnd = true;
+        }
+    }
+
+    private void Update()
+    {
+        if(moveToEnd == true)
+        {
+            Camera.position = Vector3.MoveTowards(Camera.position, endPos, speed * Time.deltaTime);
+
+            // playA plays the sound once, not on every frame of the move.
+            if(playA == false)
+        {
+            audioSource.PlayOneShot(impact, 0.7f);
+            playA = true;
+        }
+        }
+
+        // MoveTowards lands exactly on endPos, so scene 1 loads when the camera arrives.
+        if(Camera.position == endPos && moveToEnd == true)
+        {
+            SceneManager.LoadScene(1);
+        }
+    }
+}

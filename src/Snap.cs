@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Snap : MonoBehaviour
+{
+    [SerializeField]
+    private Vector3 gridSize;
+
+    private void Update()
+    {
+        SnapToGrid();
+    }
+
+    private void SnapToGrid()
+    {
+        // Rounds each axis to the nearest grid multiple; e.g. x 2.6 with size 1 becomes 3.
+        Vector3 pos = new Vector3(Mathf.Round(transform.position.x / gridSize.x) * gridSize.x,
+        Mathf.Round(transform.position.y / gridSize.y) * gridSize.y,
+        Mathf.Round(transform.position.z / gridSize.z) * gridSize.z);
+
+        transform.position = pos;
+    }
+}
