@@ -111,6 +111,8 @@ public static class Program
         Each<Stamp>(c => s += $" | target {c.transform.position} type {c.type} " + (c.GetComponent<MeshRenderer>().material == c.Correct ? "correct" : c.GetComponent<MeshRenderer>().material == c.Incorrect ? "incorrect" : "unscored"));
         Each<EntitiesMove>(c => s += $" | block x {c.transform.position.x}");
         Each<PlayerController>(c => s += $" | piece {c.transform.position} {c.gameObject.tag} scored {Portal.memCount}/{c.GetComponent<Portal>().memAlloc}");
+        Each<Transition1>(c => s += $" | wipe {c.transform.position}");
+        Each<Transition2>(c => s += $" | wipe {c.transform.position}");
         return s;
     }
 
