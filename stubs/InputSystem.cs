@@ -1,7 +1,7 @@
 // Stand-in for Unity's Input System: the action callback context, the current gamepad and the mouse.
 namespace UnityEngine.InputSystem
 {
-    public enum InputActionPhase { Disabled, Waiting, Started, Performed, Canceled }
+    public enum InputActionPhase { Started, Performed, Canceled }
 
     public class InputAction
     {
