@@ -1,4 +1,4 @@
-using UnityEngine;using System;
+using UnityEngine;
 
 public class Stopper : MonoBehaviour
 {
