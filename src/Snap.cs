@@ -13,10 +13,8 @@ public class Snap : MonoBehaviour
     private void SnapToGrid()
     {
         // Rounds each axis to the nearest grid multiple; e.g. x 2.6 with size 1 becomes 3.
-        Vector3 pos = new Vector3(Mathf.Round(transform.position.x / gridSize.x) * gridSize.x,
+        transform.position = new Vector3(Mathf.Round(transform.position.x / gridSize.x) * gridSize.x,
         Mathf.Round(transform.position.y / gridSize.y) * gridSize.y,
         Mathf.Round(transform.position.z / gridSize.z) * gridSize.z);
-
-        transform.position = pos;
     }
 }
