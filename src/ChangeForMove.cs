@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChangeForMove : MonoBehaviour
 {
-    private bool cng;
+    private bool cursorOver;
     public static bool allowChangeId;
 
     // Start is called before the first frame update
@@ -15,7 +15,7 @@ public class ChangeForMove : MonoBehaviour
     {
         if(other.gameObject.tag == "CFR")
         {
-            cng = true;
+            cursorOver = true;
         }
     }
 
@@ -23,7 +23,7 @@ public class ChangeForMove : MonoBehaviour
     {
         if(other.gameObject.tag == "CFR")
         {
-            cng = false;
+            cursorOver = false;
         }
     }
 
@@ -33,7 +33,7 @@ public class ChangeForMove : MonoBehaviour
     {
         // Turns one held move press into a single shift request for EntitiesMove, then clears the
         // press so it fires once.
-        if(cng == true && MoveBlock.allowChange == true)
+        if(cursorOver == true && MoveBlock.allowChange == true)
         {
             allowChangeId = true;
             MoveBlock.allowChange = false;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChangeForRotate : MonoBehaviour
 {
-    private bool cng;
+    private bool cursorOver;
 
     public AudioClip impact;
     private AudioSource audioSource;
@@ -11,7 +11,7 @@ public class ChangeForRotate : MonoBehaviour
     {
         if(other.gameObject.tag == "CFR")
         {
-            cng = true;
+            cursorOver = true;
         }
     }
 
@@ -19,7 +19,7 @@ public class ChangeForRotate : MonoBehaviour
     {
         if(other.gameObject.tag == "CFR")
         {
-            cng = false;
+            cursorOver = false;
         }
     }
 
@@ -34,7 +34,7 @@ public class ChangeForRotate : MonoBehaviour
     {
         // Rotates a quarter turn per press; clearing RotateAxis.allowChange stops a held press
         // from spinning it every frame.
-        if(cng == true && RotateAxis.allowChange == true)
+        if(cursorOver == true && RotateAxis.allowChange == true)
         {
             
             transform.Rotate(0f, 90f, 0f, Space.Self);
