@@ -6,7 +6,7 @@ public class End : MonoBehaviour
 {
     private bool moveToEnd;
     public float speed = 10f;
-    private bool playA = false;
+    private bool soundPlayed = false;
     public Vector3 endPos;
     public Transform Camera;
 
@@ -34,11 +34,11 @@ public class End : MonoBehaviour
         {
             Camera.position = Vector3.MoveTowards(Camera.position, endPos, speed * Time.deltaTime);
 
-            // playA plays the sound once, not on every frame of the move.
-            if(playA == false)
+            // soundPlayed lets the sound play once, not on every frame of the move.
+            if(soundPlayed == false)
         {
             audioSource.PlayOneShot(impact, 0.7f);
-            playA = true;
+            soundPlayed = true;
         }
         }
 

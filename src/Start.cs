@@ -6,7 +6,7 @@ public class Start : MonoBehaviour
 {
     private bool moveToEnd;
     public float speed = 10f;
-    private bool playA = false;
+    private bool soundPlayed = false;
     public Vector3 endPos;
     public Transform Camera;
 
@@ -33,10 +33,10 @@ public class Start : MonoBehaviour
         {
             Camera.position = Vector3.MoveTowards(Camera.position, endPos, speed * Time.deltaTime);
 
-            if(playA == false)
+            if(soundPlayed == false)
         {
             audioSource.PlayOneShot(impact, 0.7f);
-            playA = true;
+            soundPlayed = true;
         }
         }
 
