@@ -106,7 +106,7 @@ public static class Program
         string s = "scene " + SceneManager.GetActiveScene().buildIndex;
         Each<Mute>(m => s += $" | {m.muteText.text} (volume {AudioListener.volume})");
         Each<ChangeIcons>(c => s += " | icon " + (c.xIcon.activeSelf ? "xinput" : c.psIcon.activeSelf ? "dualshock" : "keyboard"));
-        Each<Start1>(c => s += $" | camera {c.Camera.position}" + (Start1.allowGI ? " ready" : ""));
+        Each<Start1>(c => s += $" | camera {c.Camera.position}" + (Start1.allowInput ? " ready" : ""));
         Each<Follow>(c => s += $" | cursor {c.transform.position}");
         Each<Stamp>(c => s += $" | target {c.transform.position} type {c.type} " + (c.GetComponent<MeshRenderer>().material == c.Correct ? "correct" : c.GetComponent<MeshRenderer>().material == c.Incorrect ? "incorrect" : "unscored"));
         Each<EntitiesMove>(c => s += $" | block x {c.transform.position.x}");

@@ -21,7 +21,7 @@ public class End : MonoBehaviour
     public void OnStart(InputAction.CallbackContext ctx)
     {
         // Ignored until Start1's intro camera move has finished.
-        if(ctx.performed && Start1.allowGI == true)
+        if(ctx.performed && Start1.allowInput == true)
         {
             
             moveToEnd = true;

@@ -21,7 +21,7 @@ public class Start : MonoBehaviour
     public void OnStart(InputAction.CallbackContext ctx)
     {
         // Input waits until Start1's intro move has ended.
-        if(ctx.performed && Start1.allowGI == true)
+        if(ctx.performed && Start1.allowInput == true)
         {
             moveToEnd = true;
         }

@@ -5,19 +5,19 @@ public class Start1 : MonoBehaviour
 {
     public float speed = 10f;
     public Vector3 endPos;
-    public static bool allowGI;
+    public static bool allowInput;
     public Transform Camera;
 
     private void Start()
     {
-        allowGI = false;
+        allowInput = false;
     }
 
     private void Update()
     {
-        // Moves the camera in, then sets allowGI, which Start and End need before they accept
+        // Moves the camera in, then sets allowInput, which Start and End need before they accept
         // input.
-        if(allowGI == false)
+        if(allowInput == false)
         {
             Camera.position = Vector3.MoveTowards(Camera.position, endPos, speed * Time.deltaTime);
 
@@ -25,7 +25,7 @@ public class Start1 : MonoBehaviour
 
         if(Camera.position == endPos)
         {
-            allowGI = true;
+            allowInput = true;
         }
     }
 }

@@ -74,7 +74,7 @@ public class GameTests
         Assert.DoesNotContain("sound start", log);
         Start1 intro = One<Start1>();
         Assert.True(intro.Camera.position == intro.endPos);
-        Assert.True(Start1.allowGI);
+        Assert.True(Start1.allowInput);
     }
 
     [Fact]
